@@ -1,0 +1,13 @@
+namespace Newtonsoft.Json.Utilities
+{
+    /// <summary>
+    /// Unspecified is first, so default(ParserTimeZone) means no zone information.
+    /// </summary>
+    internal enum ParserTimeZone
+    {
+        Unspecified,
+        Utc,
+        LocalWestOfUtc,
+        LocalEastOfUtc
+    }
+}

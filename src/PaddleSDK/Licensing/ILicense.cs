@@ -1,0 +1,14 @@
+namespace PaddleSDK.Licensing
+{
+    public interface ILicense
+    {
+        event LicensingCompleteEventHandler LicensingCompleteEvent;
+        event LicensingErrorEventHandler LicensingErrorEvent;
+    }
+
+    /// <summary>
+    /// Public delegates shared with ILicenseWindow, which raises the same two events.
+    /// </summary>
+    public delegate void LicensingCompleteEventHandler(object sender, LicensingCompleteEventArgs e);
+    public delegate void LicensingErrorEventHandler(object sender, LicensingErrorEventArgs e);
+}
