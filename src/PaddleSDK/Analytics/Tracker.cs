@@ -61,7 +61,7 @@ namespace PaddleSDK.Analytics
             // queue stays as it is.
             if (this.Product != null && !string.IsNullOrEmpty(this.Product.ProductId))
             {
-                IFile file = ServiceLocator.Locator.Container.With(this.Product.ProductId + ".pak").GetInstance<IFile>();
+                IFile file = ServiceLocator.Locator.Container.With<string>(this.Product.ProductId + ".pak").GetInstance<IFile>();
 
                 if (file.Exists)
                 {
@@ -90,7 +90,7 @@ namespace PaddleSDK.Analytics
         {
             if (this.Product != null && !string.IsNullOrEmpty(this.Product.ProductId))
             {
-                IFile file = ServiceLocator.Locator.Container.With(this.Product.ProductId + ".pak").GetInstance<IFile>();
+                IFile file = ServiceLocator.Locator.Container.With<string>(this.Product.ProductId + ".pak").GetInstance<IFile>();
 
                 // Serialises writes from AddEvent and from send callbacks that run on other
                 // threads.

@@ -1,3 +1,5 @@
+using System;
+
 namespace PaddleSDK.Checkout
 {
     interface ICheckout
@@ -25,4 +27,24 @@ namespace PaddleSDK.Checkout
     public delegate void TransactionBeginEventHandler(object sender, TransactionBeginEventArgs e);
     public delegate void TransactionCompleteEventHandler(object sender, TransactionCompleteEventArgs e);
     public delegate void TransactionErrorEventHandler(object sender, TransactionErrorEventArgs e);
+
+    public class LicensingStartingEventArgs : EventArgs
+    {
+    }
+
+    public class PageSubmittedEventArgs : EventArgs
+    {
+    }
+
+    public class TransactionBeginEventArgs : EventArgs
+    {
+    }
+
+    public class TransactionCompleteEventArgs : EventArgs
+    {
+    }
+
+    public class TransactionErrorEventArgs : EventArgs
+    {
+    }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace PaddleSDK.Licensing
 {
     public interface ILicense
@@ -11,4 +13,12 @@ namespace PaddleSDK.Licensing
     /// </summary>
     public delegate void LicensingCompleteEventHandler(object sender, LicensingCompleteEventArgs e);
     public delegate void LicensingErrorEventHandler(object sender, LicensingErrorEventArgs e);
+
+    public class LicensingCompleteEventArgs : EventArgs
+    {
+    }
+
+    public class LicensingErrorEventArgs : EventArgs
+    {
+    }
 }

@@ -1,3 +1,4 @@
+using System;
 using PaddleSDK.Product;
 
 namespace PaddleSDK.Licensing
@@ -17,4 +18,12 @@ namespace PaddleSDK.Licensing
 
     public delegate void LicensingRecoveryCompleteEventHandler(object sender, LicensingRecoveryCompleteEventArgs e);
     public delegate void LicensingRecoveryErrorEventHandler(object sender, LicensingRecoveryErrorEventArgs e);
+
+    public class LicensingRecoveryCompleteEventArgs : EventArgs
+    {
+    }
+
+    public class LicensingRecoveryErrorEventArgs : EventArgs
+    {
+    }
 }

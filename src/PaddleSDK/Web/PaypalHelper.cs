@@ -1,4 +1,3 @@
-using PaddleSDK.Util.Interface;
 using SHDocVw;
 using System;
 using System.Collections.Generic;

@@ -61,7 +61,7 @@ namespace PaddleSDK.Analytics.Internal
                 else
                 {
                     // No current file, move
-                    File.Move("paddle.pak", this.internalQueueFileName);
+                    System.IO.File.Move("paddle.pak", this.internalQueueFileName);
                 }
             }
         }
@@ -87,6 +87,7 @@ namespace PaddleSDK.Analytics.Internal
 
             // Start gives the file system another try after earlier file errors.
             this.skipFilesystem = false;
+            this.Load();
             this.processTimer.Start();
         }
 
@@ -103,7 +104,7 @@ namespace PaddleSDK.Analytics.Internal
             {
                 return;
             }
-            IFile file = ServiceLocator.Locator.Container.With(this.internalQueueFileName).GetInstance<IFile>();
+            IFile file = ServiceLocator.Locator.Container.With<string>(this.internalQueueFileName).GetInstance<IFile>();
 
             if (file.Exists)
             {
@@ -134,7 +135,7 @@ namespace PaddleSDK.Analytics.Internal
             {
                 return;
             }
-            IFile file = ServiceLocator.Locator.Container.With(this.internalQueueFileName).GetInstance<IFile>();
+            IFile file = ServiceLocator.Locator.Container.With<string>(this.internalQueueFileName).GetInstance<IFile>();
 
             lock (this.access)
             {

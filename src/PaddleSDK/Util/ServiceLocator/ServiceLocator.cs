@@ -5,7 +5,7 @@ using PaddleSDK.IO;
 using PaddleSDK.Web;
 using StructureMap;
 
-namespace PaddleSDK.Util
+namespace PaddleSDK.Util.ServiceLocator
 {
     internal class ServiceLocator
     {

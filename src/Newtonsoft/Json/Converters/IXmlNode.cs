@@ -1,0 +1,9 @@
+namespace Newtonsoft.Json.Converters
+{
+    /// <summary>
+    /// Base node contract of IXmlElement and IXmlDeclaration; the package keeps its own internal.
+    /// </summary>
+    internal interface IXmlNode
+    {
+    }
+}

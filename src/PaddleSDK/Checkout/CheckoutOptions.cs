@@ -1,0 +1,6 @@
+namespace PaddleSDK.Checkout
+{
+    public class CheckoutOptions
+    {
+    }
+}

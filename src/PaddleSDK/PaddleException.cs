@@ -1,0 +1,11 @@
+using System;
+
+namespace PaddleSDK
+{
+    public class PaddleException : Exception
+    {
+        public PaddleException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PaddleSDK.Product
+{
+    public class PaddleProduct
+    {
+        public string ProductId { get; set; }
+    }
+}

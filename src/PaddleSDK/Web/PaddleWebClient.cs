@@ -1,0 +1,8 @@
+using System.Net;
+
+namespace PaddleSDK.Web
+{
+    internal class PaddleWebClient : WebClient, IWebClient
+    {
+    }
+}
