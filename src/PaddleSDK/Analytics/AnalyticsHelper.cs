@@ -9,13 +9,11 @@ namespace PaddleSDK.Analytics
     {
         private bool enabled = true;
         private bool started;
-        private PaddleProduct product;
 
         public bool IsOptedIn { get; private set; }
 
         public void StartTrackingForProduct(PaddleProduct product)
         {
-            this.product = product;
             ITracker tracker = ServiceLocator.Locator.GetInstance<ITracker>();
             tracker.Product = product;
             tracker.Open();
@@ -56,7 +54,7 @@ namespace PaddleSDK.Analytics
                 return;
             }
 
-            ServiceLocator.Locator.GetInstance<IAnalyticsConfig>().GetToolsForProduct(this.product, (bool allowed) =>
+            ServiceLocator.Locator.GetInstance<IAnalyticsConfig>().GetToolsForProduct(ServiceLocator.Locator.GetInstance<ITracker>().Product, (bool allowed) =>
             {
                 if (allowed && MessageBox.Show(
                     "Would you like to help improve this application by sending anonymous usage data?",
