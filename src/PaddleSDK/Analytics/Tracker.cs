@@ -35,7 +35,7 @@ namespace PaddleSDK.Analytics
             this.whitelistedEvents = new List<string> { "PSDK.AmbiguousLicenseDestroyed", "PSDK.AmbiguousLicenseFound" };
             this.processTimer = new Timer();
             // 30000 ms, so the queue is flushed every 30 seconds; the timer starts in the
-            // constructor, not on demand.
+            // constructor, and Open starts it again after Stop.
             this.processTimer.Interval = 30000;
             this.processTimer.Elapsed += this.ProcessTimer_Elapsed;
             this.processTimer.AutoReset = true;
@@ -57,6 +57,7 @@ namespace PaddleSDK.Analytics
 
         public void Open()
         {
+            this.processTimer.Start();
             // Without a product id there is no file name, so nothing is loaded and the in-memory
             // queue stays as it is.
             if (this.Product != null && !string.IsNullOrEmpty(this.Product.ProductId))
