@@ -93,6 +93,24 @@ namespace PaddleSDK.Tests
         }
 
         [Fact]
+        public void EventsAddedFromTwoThreadsAreAllQueuedWithoutAFileError()
+        {
+            this.helper.EnableOptIn();
+            this.tracker.Product = this.product;
+            InternalTracker internalTracker = (InternalTracker)ServiceLocator.Locator.GetInstance<IInternalTracker>();
+            int errors = internalTracker.EventsList.Count;
+
+            ThreadStart addEvents = () => Enumerable.Range(0, 200).ToList().ForEach(n => this.tracker.AddEvent("added"));
+            Thread other = new Thread(addEvents);
+            other.Start();
+            addEvents();
+            other.Join();
+
+            Assert.Equal(400, this.tracker.EventsList.Count);
+            Assert.Equal(errors, internalTracker.EventsList.Count);
+        }
+
+        [Fact]
         public void ProcessEventsSendsWithTheWriteKeyAndRemovesOnlyWhatTheServerTook()
         {
             using (LocalServer server = new LocalServer().Redirect())
@@ -117,6 +135,11 @@ namespace PaddleSDK.Tests
                 Assert.Equal(2, this.tracker.EventsList.Count);
 
                 server.StatusCode = 200;
+                server.Reply = "not json";
+                this.tracker.ProcessEvents();
+                Assert.True(server.Completed.Wait(Wait));
+                Assert.Equal(2, this.tracker.EventsList.Count);
+
                 server.Reply = "{\"status\":\"accepted\"}";
                 this.tracker.ProcessEvents();
                 Assert.True(server.Completed.Wait(Wait));
@@ -125,11 +148,14 @@ namespace PaddleSDK.Tests
 
                 this.tracker.AddEvent("three");
                 server.Reply = "{\"status\":\"rejected\"}";
+                server.Answer.Reset();
                 this.tracker.ProcessEvents();
-                Assert.True(server.Completed.Wait(Wait));
-                Assert.Empty(this.tracker.EventsList);
-
+                // Queued while the batch is on its way, so not part of it.
                 this.tracker.AddEvent("four");
+                server.Answer.Set();
+                Assert.True(server.Completed.Wait(Wait));
+                Assert.Equal("four", Assert.Single(this.tracker.EventsList).Action);
+
                 PaddleSettings.Default["AnalyticsWriteKeys"] = string.Empty;
                 this.tracker.ProcessEvents();
                 Assert.False(server.Completed.Wait(TimeSpan.FromMilliseconds(500)));

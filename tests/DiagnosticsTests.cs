@@ -4,6 +4,8 @@ using PaddleSDK.Util.ServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -87,6 +89,25 @@ namespace PaddleSDK.Tests
                 server.Reply = "{\"Status\":\"OK\"}";
                 Assert.False(Send(api, "{}"));
             }
+        }
+
+        [Fact]
+        public void ASentBatchIsRemovedButNotAnEventQueuedWhileItWasSent()
+        {
+            InternalTracker tracker = new InternalTracker();
+            tracker.AddEvent("Sent.event");
+            using (LocalServer server = new LocalServer().Redirect())
+            {
+                server.Reply = "{\"Status\":\"OK\"}";
+                server.Answer.Reset();
+                // What the timer runs every 30 seconds.
+                typeof(InternalTracker).GetMethod("ProcessEvents", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, null);
+                tracker.AddEvent("Queued.event");
+                server.Answer.Set();
+                Assert.True(server.Completed.Wait(TimeSpan.FromSeconds(10)));
+                Assert.Contains("Sent.event", server.Bodies.Single());
+            }
+            Assert.Equal("Queued.event", Assert.Single(tracker.EventsList).Name);
         }
 
         private static bool Send(IAnalyticsApi api, string data)

@@ -29,6 +29,11 @@ namespace PaddleSDK.Tests
         /// </summary>
         public SemaphoreSlim Completed { get; } = new SemaphoreSlim(0);
 
+        /// <summary>
+        /// While reset, each answer waits until it is set again.
+        /// </summary>
+        public ManualResetEventSlim Answer { get; } = new ManualResetEventSlim(true);
+
         public LocalServer()
         {
             this.Url = "http://127.0.0.1:" + FreePort() + "/";
@@ -82,6 +87,7 @@ namespace PaddleSDK.Tests
                 }
             }
             this.LastHeaders = context.Request.Headers;
+            this.Answer.Wait();
             byte[] reply = Encoding.UTF8.GetBytes(this.Reply);
             context.Response.StatusCode = this.StatusCode;
             context.Response.OutputStream.Write(reply, 0, reply.Length);

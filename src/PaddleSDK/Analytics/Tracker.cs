@@ -16,8 +16,8 @@ namespace PaddleSDK.Analytics
 {
     /// <summary>
     /// Queues product analytics events, mirrors the queue to a per-product ".pak" file and sends up
-    /// to 100 events per timer tick. EventsList is touched from the timer thread and callers, but
-    /// only file writes are locked.
+    /// to 100 events per timer tick. EventsList is touched from the timer thread and callers, so
+    /// adding, taking a batch, removing and file writes hold one lock.
     /// </summary>
     internal class Tracker : ITracker
     {
@@ -127,12 +127,18 @@ namespace PaddleSDK.Analytics
             // else is dropped without being saved.
             if (helper.IsOptedIn)
             {
-                this.EventsList.Add(analyticsEvent);
+                lock (this.access)
+                {
+                    this.EventsList.Add(analyticsEvent);
+                }
                 shouldSave = true;
             }
             else if (this.whitelistedEvents.Contains(action))
             {
-                this.EventsList.Add(analyticsEvent);
+                lock (this.access)
+                {
+                    this.EventsList.Add(analyticsEvent);
+                }
                 shouldSave = true;
             }
 
@@ -181,7 +187,15 @@ namespace PaddleSDK.Analytics
         {
             if (!response.IsNullOrBlank())
             {
-                Dictionary<string, object> responseData = JsonConvert.DeserializeObject<Dictionary<string, object>>(response);
+                Dictionary<string, object> responseData = null;
+                try
+                {
+                    responseData = JsonConvert.DeserializeObject<Dictionary<string, object>>(response);
+                }
+                catch (JsonException)
+                {
+                    // A body that is not a JSON object counts as a failed attempt below.
+                }
 
                 if (responseData != null 
                     && responseData.ContainsKey("status") 
@@ -226,9 +240,12 @@ namespace PaddleSDK.Analytics
                 return;
             }
 
-            // Take is lazy, so this batch is evaluated against EventsList again at each later use,
-            // including in the callback.
-            IEnumerable<AnalyticsEvent> first100 = this.EventsList.Take(100);
+            // The batch is copied, so events added while it is sent are not removed with it.
+            IEnumerable<AnalyticsEvent> first100;
+            lock (this.access)
+            {
+                first100 = this.EventsList.Take(100).ToList();
+            }
 
             if (first100.Count() > 0)
             {
@@ -253,11 +270,12 @@ namespace PaddleSDK.Analytics
 
         private void RemoveEvents(IEnumerable<AnalyticsEvent> events)
         {
-            // The batch is copied first because it is a lazy view over EventsList, which is
-            // changed inside the loop.
-            foreach (var e in events.ToList())
+            lock (this.access)
             {
-                this.EventsList.Remove(e);
+                foreach (var e in events.ToList())
+                {
+                    this.EventsList.Remove(e);
+                }
             }
 
             this.Save();

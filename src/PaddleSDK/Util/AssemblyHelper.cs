@@ -57,7 +57,8 @@ namespace PaddleSDK.Util
                 }
             }
 
-            return index;
+            // When the outermost frame is the SDK's own, no caller stands beyond it.
+            return index < frames.Count() ? index : -1;
         }
     }
 }

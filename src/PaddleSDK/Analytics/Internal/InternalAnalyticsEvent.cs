@@ -106,7 +106,7 @@ namespace PaddleSDK.Analytics.Internal
                 { "app_build", AssemblyHelper.GetEntryAssemblyVersion().Build.ToString() },
                 { "app_scheme", Debugger.IsAttached ? "DEBUG" : "RELEASE" },
                 { "app_language", CultureInfo.CurrentCulture.TwoLetterISOLanguageName },
-                { "screen_resolution", string.Format("{0}x{1}", Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height) },
+                { "screen_resolution", string.Format("{0}x{1}", Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height) },
                 { "screen_scale_factor", Paddle.Instance.ScalingFactor.ToString() },
                 { "interface_mode", "n/a" },
                 { "device_identifier", ServiceLocator.Locator.GetInstance<IDeviceInfo>().GetDeviceIdentifier() }

@@ -170,7 +170,10 @@ namespace PaddleSDK.Analytics.Internal
 
             InternalAnalyticsEvent analyticsEvent = new InternalAnalyticsEvent(name, metadata);
 
-            this.EventsList.Add(analyticsEvent);
+            lock (this.access)
+            {
+                this.EventsList.Add(analyticsEvent);
+            }
             this.Save();
         }
 
@@ -178,8 +181,13 @@ namespace PaddleSDK.Analytics.Internal
         {
             if (this.EventsList.Count > 0)
             {
-                var first100 = this.EventsList.Take(100)
-                    .Where(e => this.IsWhitelisted(e.Name));
+                // Copied, so events added while the batch is sent are not removed with it.
+                List<InternalAnalyticsEvent> first100;
+                lock (this.access)
+                {
+                    first100 = this.EventsList.Take(100)
+                        .Where(e => this.IsWhitelisted(e.Name)).ToList();
+                }
 
                 this.SendEvents(first100);
             }
@@ -219,9 +227,12 @@ namespace PaddleSDK.Analytics.Internal
 
         private void RemoveEvents(IEnumerable<InternalAnalyticsEvent> events)
         {
-            foreach (var e in events.ToList())
+            lock (this.access)
             {
-                this.EventsList.Remove(e);
+                foreach (var e in events.ToList())
+                {
+                    this.EventsList.Remove(e);
+                }
             }
 
             this.Save();
