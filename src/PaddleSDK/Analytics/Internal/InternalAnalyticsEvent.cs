@@ -122,7 +122,7 @@ namespace PaddleSDK.Analytics.Internal
                 }
             }
 
-            Dictionary<string, object> data = new Dictionary<string, object>
+            Data = new Dictionary<string, object>
             {
                 { "date", (int)(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1))).TotalSeconds },
                 { "source", "SDK" },
@@ -132,8 +132,6 @@ namespace PaddleSDK.Analytics.Internal
                 { "event_name", name },
                 { "metadata", metadata },
             };
-
-            Data = data;
         }
     }
 }
